@@ -1,0 +1,478 @@
+using System;
+using System.Collections.Generic;
+
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Purchasing;
+using UnityEngine.Networking;
+
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SceneManagement;
+
+
+using UnityEngine.Analytics;
+
+
+
+public class Purchaser : MonoBehaviour, IStoreListener
+{
+
+    public static string kProductIDConsumable =  "consumable";
+    public static string kProductIDNonConsumable = "nonconsumable";
+    public static string kProductIDSubscription = "subscription";
+
+
+    private static string kRemoveAds = "com.sportier.removeads";
+
+    // MEGA TRACKS IAP
+    private static string kMegaTrack1 = "com.sportier.unlockhugelevel1";
+    private static string kMegaTrack2 =  "com.sportier.unlockhugelevel2";
+    private static string kMegaTrack3 = "com.sportier.unlockhugelevel3";
+    private static string kMegaTrack4 = "com.sportier.unlockhugelevel4";
+    private static string kMegaTrack5 = "com.sportier.unlockhugelevel5";
+
+    // IAP Money / Cash
+    private static string k250Coins = "com.sportier.250coins";
+    private static string k500Coins = "com.sportier.500coins";
+    private static string k1000Coins = "com.sportier.1000coins";
+    private static string k2500Coins = "com.sportier.2500coins";
+    private static string k5000Coins = "com.sportier.5000coins";
+    private static string k10000Coins = "com.sportier.10000coins";
+    /// <summary>
+    ///  Unlock everything
+    /// </summary>
+    private static string kUnlockEverything = "com.sportier.unlockeverything";
+    
+    public Text currencyLabel;
+    public Store_Controller storeController;
+    
+
+    private static IStoreController m_StoreController;          // The Unity Purchasing system.
+    private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
+    
+    void Start()
+    {
+
+        if (Purchaser.m_StoreController == null)
+        {
+            InitializePurchasing();
+        }
+    }
+    
+    public void InitializePurchasing()
+    {
+        if (IsInitialized())
+        {
+
+            return;
+        }
+
+
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        builder.AddProduct(kRemoveAds, ProductType.NonConsumable, new IDs
+        {
+                   { kRemoveAds, GooglePlay.Name}
+               });
+
+        builder.AddProduct(k250Coins, ProductType.Consumable, new IDs
+        {
+                   { k250Coins, GooglePlay.Name}
+               });
+
+        builder.AddProduct(k500Coins, ProductType.Consumable, new IDs
+        {
+                   { k500Coins, GooglePlay.Name}
+               });
+
+        builder.AddProduct(k1000Coins, ProductType.Consumable, new IDs
+        {
+                   { k1000Coins, GooglePlay.Name}
+               });
+
+        builder.AddProduct(k2500Coins, ProductType.Consumable, new IDs
+        {
+                   { k2500Coins, GooglePlay.Name}
+               });
+
+        builder.AddProduct(k10000Coins, ProductType.Consumable, new IDs
+        {
+                   { k10000Coins, GooglePlay.Name}
+               });
+
+
+        builder.AddProduct(kMegaTrack1, ProductType.NonConsumable, new IDs
+        {
+                   { kMegaTrack1, GooglePlay.Name}
+               });
+
+        builder.AddProduct(kMegaTrack2, ProductType.NonConsumable, new IDs
+        {
+                   { kMegaTrack2, GooglePlay.Name}
+               });
+
+        builder.AddProduct(kMegaTrack3, ProductType.NonConsumable, new IDs
+        {
+                   { kMegaTrack3, GooglePlay.Name}
+               });
+        
+        builder.AddProduct(kMegaTrack4, ProductType.NonConsumable, new IDs
+        {
+                   { kMegaTrack4, GooglePlay.Name}
+               });
+
+        builder.AddProduct(kMegaTrack5, ProductType.NonConsumable, new IDs
+        {
+                   { kMegaTrack5, GooglePlay.Name}
+               });
+
+        builder.AddProduct(kUnlockEverything, ProductType.NonConsumable, new IDs
+        {
+                   { kUnlockEverything, GooglePlay.Name}
+               });
+
+        UnityPurchasing.Initialize(this, builder);
+    }
+
+
+    private bool IsInitialized()
+    {
+        return m_StoreController != null && m_StoreExtensionProvider != null;
+    }
+
+    public void BuyItem(string id)
+    {
+        BuyProductID(id);
+    }
+
+    public void BuyUnlockAds()
+    {
+        Debug.Log("Buying Remove Ads");
+        BuyProductID(kRemoveAds);
+    }
+
+    public void Buy250Coins()
+    {
+        BuyProductID(k250Coins);
+    }
+
+    public void Buy500Coins()
+    {
+        BuyProductID(k500Coins);
+    }
+
+    public void Buy1000Coins()
+    {
+        BuyProductID(k1000Coins);
+    }
+
+    public void Buy2500Coins()
+    {
+        BuyProductID(k2500Coins);
+    }
+
+    public void Buy10000Coins()
+    {
+        BuyProductID(k10000Coins);
+    }
+
+    public void UnlockEverything()
+    {
+        BuyProductID(kUnlockEverything);
+    }
+
+    public void BuyMegaTrack1()
+    {
+        BuyProductID(kMegaTrack1);
+    }
+
+    public void BuyMegaTrack2()
+    {
+        BuyProductID(kMegaTrack2);
+    }
+
+    public void BuyMegaTrack3()
+    {
+        BuyProductID(kMegaTrack3);
+    }
+    public void BuyMegaTrack4()
+    {
+        BuyProductID(kMegaTrack4);
+    }
+    public void BuyMegaTrack5()
+    {
+        BuyProductID(kMegaTrack5);
+    }
+
+    void UnlockAll()
+    {
+        foreach (GameObject obj in storeController.tabs)
+        {
+            obj.SetActive(true);
+            obj.GetComponent<ShopSelection>().Disable();
+            obj.GetComponent<ShopSelection>().Init();
+            obj.GetComponent<ShopSelection>().UnlockEverything();
+            obj.GetComponent<ShopSelection>().Disable();
+        }
+        storeController.tabs[3].SetActive(true);
+        FindObjectOfType<Store_Controller>().OpenTab(storeController.tabs[3]);
+    }
+
+    void BuyProductID(string productId)
+    {
+        // If Purchasing has been initialized ...
+        if (IsInitialized())
+        {
+            // ... look up the Product reference with the general product identifier and the Purchasing 
+            // system's products collection.
+            Product product = m_StoreController.products.WithID(productId);
+
+            // If the lookup found a product for this device's store and that product is ready to be sold ... 
+            if (product != null && product.availableToPurchase)
+            {
+                Debug.Log(string.Format("Purchasing product asychronously: '{0}'", product.definition.id));
+                // ... buy the product. Expect a response either through ProcessPurchase or OnPurchaseFailed 
+                // asynchronously.
+                m_StoreController.InitiatePurchase(product);
+            }
+            // Otherwise ...
+            else
+            {
+                // ... report the product look-up failure situation  
+                Debug.Log("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
+            }
+        }
+        // Otherwise ...
+        else
+        {
+            // ... report the fact Purchasing has not succeeded initializing yet. Consider waiting longer or 
+            // retrying initiailization.
+            Debug.Log("BuyProductID FAIL. Not initialized.");
+        }
+    }
+
+
+    // Restore purchases previously made by this customer. Some platforms automatically restore purchases, like Google. 
+    // Apple currently requires explicit purchase restoration for IAP.
+    public void RestorePurchases()
+    {
+        // If Purchasing has not yet been set up ...
+        if (!IsInitialized())
+        {
+            // ... report the situation and stop restoring. Consider either waiting longer, or retrying initialization.
+            Debug.Log("RestorePurchases FAIL. Not initialized.");
+            return;
+        }
+
+        // If we are running on an Apple device ... 
+        if (Application.platform == RuntimePlatform.IPhonePlayer ||
+            Application.platform == RuntimePlatform.OSXPlayer)
+        {
+            // ... begin restoring purchases
+            Debug.Log("RestorePurchases started ...");
+
+            // Fetch the Apple store-specific subsystem.
+            var apple = m_StoreExtensionProvider.GetExtension<IAppleExtensions>();
+            // Begin the asynchronous process of restoring purchases. Expect a confirmation response in 
+            // the Action<bool> below, and ProcessPurchase if there are previously purchased products to restore.
+            apple.RestoreTransactions((result) => {
+                // The first phase of restoration. If no more responses are received on ProcessPurchase then 
+                // no purchases are available to be restored.
+                Debug.Log("RestorePurchases continuing: " + result + ". If no further messages, no purchases available to restore.");
+            });
+        }
+        // Otherwise ...
+        else
+        {
+            // We are not running on an Apple device. No work is necessary to restore purchases.
+            Debug.Log("RestorePurchases FAIL. Not supported on this platform. Current = " + Application.platform);
+        }
+    }
+
+
+    //  
+    // --- IStoreListener
+    //
+
+    public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
+    {
+        // Purchasing has succeeded initializing. Collect our Purchasing references.
+        Debug.Log("OnInitialized: PASS");
+
+        // Overall Purchasing system, configured with products for this application.
+        m_StoreController = controller;
+        // Store specific subsystem, for accessing device-specific store features.
+        m_StoreExtensionProvider = extensions;
+    }
+
+    public void OnInitializeFailed(InitializationFailureReason error)
+    {
+        // Purchasing set-up has not succeeded. Check error for reason. Consider sharing this reason with the user.
+        Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
+    }
+
+
+    public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
+    {
+        if (String.Equals(args.purchasedProduct.definition.id, kRemoveAds, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            Analytics.CustomEvent("AdsRemoved", new Dictionary<string, object>
+            {
+                { "Ads Removed", 1}
+            });
+
+        }
+
+
+        else if (String.Equals(args.purchasedProduct.definition.id, k250Coins, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            CurrencySystem.Instance.AddMoney(250f);
+            currencyLabel.text = CurrencySystem.Instance.Balance.ToString();
+            Analytics.CustomEvent("250 Coins", new Dictionary<string, object>
+            {
+                { "250 Coins Bought", 1}
+            });
+        }
+        else if (String.Equals(args.purchasedProduct.definition.id, k500Coins, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            CurrencySystem.Instance.AddMoney(500f);
+            currencyLabel.text = CurrencySystem.Instance.Balance.ToString();
+            Analytics.CustomEvent("500 Coins", new Dictionary<string, object>
+            {
+                { "500 Coins Bought", 1}
+            });
+
+        }
+        else if (String.Equals(args.purchasedProduct.definition.id, k1000Coins, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            CurrencySystem.Instance.AddMoney(1000f);
+            currencyLabel.text = CurrencySystem.Instance.Balance.ToString();
+            Analytics.CustomEvent("1000 Coins", new Dictionary<string, object>
+            {
+                { "1000 Coins Bought", 1}
+            });
+        }
+        else if (String.Equals(args.purchasedProduct.definition.id, k2500Coins, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            CurrencySystem.Instance.AddMoney(2500f);
+            currencyLabel.text = CurrencySystem.Instance.Balance.ToString();
+            Analytics.CustomEvent("2500 Coins", new Dictionary<string, object>
+            {
+                { "2500 Coins Bought", 1}
+            });
+        }
+        else if (String.Equals(args.purchasedProduct.definition.id, k10000Coins, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            CurrencySystem.Instance.AddMoney(10000f);
+            currencyLabel.text = CurrencySystem.Instance.Balance.ToString();
+            Analytics.CustomEvent("10000 Coins", new Dictionary<string, object>
+            {
+                { "10000 Coins Bought", 1}
+            });
+        }
+
+        else if (String.Equals(args.purchasedProduct.definition.id, kUnlockEverything, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("UnlockedEverything", 1);
+            UnlockAll();
+
+            Analytics.CustomEvent("UnlockingEverything", new Dictionary<string, object>
+            {
+                { "Unlocking Everything", 1}
+            });
+        }
+
+        else if (String.Equals(args.purchasedProduct.definition.id, kMegaTrack1, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("MegaTrack1Unlocked", 1);
+            SceneManager.LoadScene("MegaTrack1");
+            Analytics.CustomEvent("Mega Track 1", new Dictionary<string, object>
+            {
+                { "Mega Track 1 Bought", 1}
+            });
+        }
+
+        else if (String.Equals(args.purchasedProduct.definition.id, kMegaTrack2, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("MegaTrack2Unlocked", 1);
+            SceneManager.LoadScene("MegaTrack2");
+            Analytics.CustomEvent("Mega Track 2", new Dictionary<string, object>
+            {
+                { "Mega Track 2 Bought", 1}
+            });
+
+        }
+
+        else if (String.Equals(args.purchasedProduct.definition.id, kMegaTrack3, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("MegaTrack3Unlocked", 1);
+            SceneManager.LoadScene("MegaTrack3");
+            Analytics.CustomEvent("Mega Track 3", new Dictionary<string, object>
+            {
+                { "Mega Track 3 Bought", 1}
+            });
+        }
+        else if (String.Equals(args.purchasedProduct.definition.id, kMegaTrack4, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("MegaTrack4Unlocked", 1);
+            SceneManager.LoadScene("MegaTrack4");
+
+            Analytics.CustomEvent("Mega Track 4", new Dictionary<string, object>
+            {
+                { "Mega Track 4 Bought", 1}
+            });
+        } 
+        else if (String.Equals(args.purchasedProduct.definition.id, kMegaTrack5, StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+            PlayerPrefs.SetInt("AdsRemoved", 1);
+            PlayerPrefs.SetInt("MegaTrack5Unlocked", 1);
+            SceneManager.LoadScene("MegaTrack5");
+            Analytics.CustomEvent("Mega Track 5", new Dictionary<string, object>
+            {
+                { "Mega Track 5 Bought", 1}
+            });
+        }
+
+        else
+        {
+            Debug.Log(string.Format("ProcessPurchase: FAIL. Unrecognized product: '{0}'", args.purchasedProduct.definition.id));
+        }
+
+        // Return a flag indicating wither this product has completely been received, or if the application needs 
+        // to be reminded of this purchase at next app launch. Use PurchaseProcessingResult.Pending when still 
+        // saving purchased products to the cloud, and when that save is delayed. 
+        return PurchaseProcessingResult.Complete;
+    }
+
+
+    public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
+    {
+        // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
+        // this reason with the user to guide their troubleshooting actions.
+        Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}",
+            product.definition.storeSpecificId, failureReason));
+    }
+}

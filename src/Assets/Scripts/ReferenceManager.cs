@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ReferenceManager : Singleton<ReferenceManager>
+{
+    public SaveAndLoad saveAndLoad;
+
+    void Awake()
+    {
+        saveAndLoad = GetComponent<SaveAndLoad>();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StoreIconProperties : MonoBehaviour {
+
+    public Image myImage;
+
+}
