@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using UnityEngine.Networking;
 
-using UnityEngine.SocialPlatforms;
 using UnityEngine.SceneManagement;
 
 
