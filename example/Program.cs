@@ -37,12 +37,12 @@ public static class Program
         GameObject store = new GameObject("Store");
         Store_Controller storeController = store.AddComponent<Store_Controller>();
         storeController.tabs = new[] { "Balls", "Clubs", "Hats", "Tracks" }.Select(name => Tab(name, store)).ToArray();
-        GameObject purchaser = new GameObject("Purchaser");
-        purchaser.AddComponent<Purchaser>().storeController = storeController;
-        purchaser.GetComponent<Purchaser>().currencyLabel = Child("Coins", purchaser).AddComponent<Text>();
-        GameObject storeScene = new GameObject("StoreSceneManager");
-        storeScene.AddComponent<StoreSceneManager>().LoadingScreen = Child("LoadingScreen", storeScene);
-        storeScene.transform.Find("LoadingScreen").gameObject.SetActive(false);
+        Purchaser purchaser = new GameObject("Purchaser").AddComponent<Purchaser>();
+        purchaser.storeController = storeController;
+        purchaser.currencyLabel = Child("Coins", purchaser.gameObject).AddComponent<Text>();
+        StoreSceneManager storeScene = new GameObject("StoreSceneManager").AddComponent<StoreSceneManager>();
+        storeScene.LoadingScreen = Child("LoadingScreen", storeScene.gameObject);
+        storeScene.LoadingScreen.SetActive(false);
         new GameObject("RemoveAds").AddComponent<RemoveAds>();
         new GameObject("RewardVideo").AddComponent<RewardVideo>();
         new GameObject("StorePrompt").AddComponent<StorePrompt>().gameObject.SetActive(false);
