@@ -131,12 +131,18 @@ public static class Program
                 // As Unity's console would: the error is logged and the game goes on.
                 Console.WriteLine(e.GetType().Name + ": " + e.Message);
             }
-            do
-            {
-                Engine.RunFrame(FrameStep);
-            }
-            while (Engine.CoroutinesWaiting);
+            RunFrames();
         }
+    }
+
+    // At least one frame, then more until no coroutine waits.
+    public static void RunFrames()
+    {
+        do
+        {
+            Engine.RunFrame(FrameStep);
+        }
+        while (Engine.CoroutinesWaiting);
     }
 
     // The scene asked for last, then the active objects and their texts.

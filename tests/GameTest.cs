@@ -28,13 +28,4 @@ public abstract class GameTest
     {
         Program.Find(name).SendMessage(method, value);
     }
-
-    protected static void Frames()
-    {
-        do
-        {
-            Engine.RunFrame(0.1f);
-        }
-        while (Engine.CoroutinesWaiting);
-    }
 }

@@ -31,7 +31,7 @@ public class GameTests : GameTest
     {
         PlayerPrefs.SetInt("Level1Stars", 2);
         PlayerPrefs.SetInt("Level3Stars", 3);
-        Frames();
+        Program.RunFrames();
         int[] shown = Find<LevelSelectionManager>("LevelSelection").levelButtons
             .Select(button => button.transform.Find("Stars").Cast<Transform>().Count(star => star.gameObject.activeSelf)).ToArray();
         Assert.Equal(new[] { 2, 0, 3 }, shown);
@@ -77,7 +77,7 @@ public class GameTests : GameTest
         Assert.Equal(new[] { "Ball(Clone).png", "Prop" }, Directory.GetFiles("Screenshots").Select(Path.GetFileName).Order());
         Vector3 place = Program.Find("Ball(Clone)").transform.position;
         Assert.Equal((1f, 2f), (place.x, place.z));
-        Frames();
+        Program.RunFrames();
         Assert.Equal(4, Directory.GetFiles("Screenshots").Length);
         Assert.DoesNotContain(Resources.FindObjectsOfTypeAll(typeof(GameObject)), go => ((GameObject)go).name.EndsWith("(Clone)"));
     }

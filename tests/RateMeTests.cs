@@ -16,7 +16,7 @@ public class RateMeTests : GameTest
     [Fact]
     public void FirstLaunchShowsThePromptOverAHiddenCanvas()
     {
-        Frames();
+        Program.RunFrames();
         Assert.True(PromptUp);
         Assert.False(Program.Find("Canvas").activeSelf);
         Assert.False(Find<InitState>("InitState").gameStarted);
@@ -28,7 +28,7 @@ public class RateMeTests : GameTest
     public void LaterLaunchAfterNoSkipsThePrompt()
     {
         PlayerPrefs.SetInt("SaidNo", 1);
-        Frames();
+        Program.RunFrames();
         Assert.False(PromptUp);
         Assert.True(GameStarted);
     }
@@ -37,7 +37,7 @@ public class RateMeTests : GameTest
     public void RateOpensTheStorePageAndStartsTheGame()
     {
         Application.identifier = "com.sportier.test";
-        Frames();
+        Program.RunFrames();
         Tap("RateMe", "RateMe");
         Assert.Contains("https://play.google.com/store/apps/details?id=com.sportier.test", output.ToString());
         Assert.False(PromptUp);
@@ -47,7 +47,7 @@ public class RateMeTests : GameTest
     [Fact]
     public void NoIsRememberedAndStartsTheGame()
     {
-        Frames();
+        Program.RunFrames();
         Tap("RateMe", "No");
         Assert.Equal(1, PlayerPrefs.GetInt("SaidNo"));
         Assert.False(PromptUp);

@@ -34,7 +34,7 @@ public class StoreTests : GameTest
         Tap("Purchaser", "RestorePurchases");
         Assert.Contains("BuyProductID FAIL. Not initialized.", output.ToString());
         Assert.Contains("RestorePurchases FAIL. Not initialized.", output.ToString());
-        Frames();
+        Program.RunFrames();
         Assert.Contains("OnInitialized: PASS", output.ToString());
         foreach (string id in Products)
         {
@@ -46,7 +46,7 @@ public class StoreTests : GameTest
     [Fact]
     public void EachButtonBuysItsProductAndTheStoreAnswersUnpaid()
     {
-        Frames();
+        Program.RunFrames();
         foreach (string button in new[] { "Buy250Coins", "Buy500Coins", "Buy1000Coins", "Buy2500Coins", "Buy10000Coins",
             "BuyMegaTrack1", "BuyMegaTrack2", "BuyMegaTrack3", "BuyMegaTrack4", "BuyMegaTrack5", "UnlockEverything", "BuyUnlockAds" })
         {
@@ -60,7 +60,7 @@ public class StoreTests : GameTest
     [Fact]
     public void UnknownProductIdReportsItsFailure()
     {
-        Frames();
+        Program.RunFrames();
         Tap("Purchaser", "BuyItem", "com.sportier.5000coins");
         Assert.Contains("BuyProductID: FAIL. Not purchasing product", output.ToString());
         Assert.Empty(Declined);
@@ -74,7 +74,7 @@ public class StoreTests : GameTest
     [InlineData("com.sportier.10000coins", 10000)]
     public void CompletedCoinsAddToTheSavedBalanceAndTheLabel(string id, float coins)
     {
-        Frames();
+        Program.RunFrames();
         ReferenceManager.Instance.saveAndLoad.SaveBalance(5f);
         Complete(id);
         Assert.Equal(coins + 5f, PlayerPrefs.GetFloat("Balance"));
@@ -91,7 +91,7 @@ public class StoreTests : GameTest
     [Fact]
     public void CompletedUnlockEverythingUnlocksEveryTabAndOpensTheFourth()
     {
-        Frames();
+        Program.RunFrames();
         Complete("com.sportier.unlockeverything");
         GameObject[] tabs = Find<Store_Controller>("Store").tabs;
         Assert.Equal(new[] { false, false, false, true }, tabs.Select(tab => tab.activeSelf));
@@ -134,7 +134,7 @@ public class StoreTests : GameTest
     [Fact]
     public void RestoreIsNotSupportedHere()
     {
-        Frames();
+        Program.RunFrames();
         Tap("Purchaser", "RestorePurchases");
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = LinuxPlayer", output.ToString());
     }
