@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Add this class to your classes to turn them into singletons ! this version if for PEZ_MonoBehaviours, replacing their Awake with some singleton related instructions.
+/// Add this class to your classes to turn them into singletons ! this version if for MonoBehaviours, replacing their Awake with some singleton related instructions.
 /// If you need to use an Awake function in your inherited class, override Init() instead.
 /// 
 /// HOWTO : 
