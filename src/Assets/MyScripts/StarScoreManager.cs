@@ -17,9 +17,9 @@ public class StarScoreManager : MonoBehaviour
     }
 
 
-    public void UpdateStarsState(int from, int too)
+    public void UpdateStarsState(int from, int to)
     {
-        for (int i = from; i < too; i++)
+        for (int i = from; i < to; i++)
         {
 
 
@@ -33,16 +33,13 @@ public class StarScoreManager : MonoBehaviour
                 }
             }
             
-            int countNumber = levelSelectionManager.levelButtons[i].GetComponent<LevelButton>().actualLevel;
+            int levelNumber = levelSelectionManager.levelButtons[i].GetComponent<LevelButton>().actualLevel;
 
-            levelStars = PlayerPrefs.GetInt("Level" + countNumber + "Stars");
-
-            Transform[] starArray = new Transform[3];
+            levelStars = PlayerPrefs.GetInt("Level" + levelNumber + "Stars");
 
             for (int k = 0; k < levelStars; k++)
             {
-                starArray[k] = stars.GetChild(k);
-                starArray[k].gameObject.SetActive(true);
+                stars.GetChild(k).gameObject.SetActive(true);
 
             }
         }
