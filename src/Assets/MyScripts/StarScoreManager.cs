@@ -37,9 +37,12 @@ public class StarScoreManager : MonoBehaviour
 
             levelStars = PlayerPrefs.GetInt("Level" + levelNumber + "Stars");
 
+            Transform[] starArray = new Transform[3];
+
             for (int k = 0; k < levelStars; k++)
             {
-                stars.GetChild(k).gameObject.SetActive(true);
+                starArray[k] = stars.GetChild(k);
+                starArray[k].gameObject.SetActive(true);
 
             }
         }
